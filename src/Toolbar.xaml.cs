@@ -1,0 +1,372 @@
+using System.IO;
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using Engine;
+using Engine.Core.Particles;
+using Engine.Core.Properties;
+using Engine.GameState;
+using Microsoft.Xna.Framework.Graphics;
+using DialogResult = System.Windows.Forms.DialogResult;
+using RoutedEventArgs = System.Windows.RoutedEventArgs;
+
+namespace Photon
+{
+    /// <summary>
+    /// Interaction logic for Toolbar.xaml
+    /// </summary>
+    public partial class Toolbar : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// The file path of the chosen texture, or the content key of the default logo until one is
+        /// picked; Save writes it out.
+        /// </summary>
+        string textureName = "heliumLogo";
+        public Toolbar()
+        {
+
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Loads an image from disk and sets it as the texture of the live emitter.
+        /// </summary>
+        private void Texture_Click(object sender, RoutedEventArgs e)
+        {
+         
+            Stream myStream = null;
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+
+            openFileDialog1.InitialDirectory = "c:\\";
+            openFileDialog1.Filter = "Jpg files (*.jpg)|*.jpg|Tga Files (*.tga)|*.tga|Png Files (*.Png)|*.Png";
+            // FilterIndex is 1-based, so 2 preselects the Tga filter.
+            openFileDialog1.FilterIndex = 2;
+            openFileDialog1.RestoreDirectory = true;
+
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    if ((myStream = openFileDialog1.OpenFile()) != null)
+                    {
+                        string strfilename = openFileDialog1.FileName;
+                        // The path is stored before the texture is decoded, so a failed decode
+                        // still leaves this path to be saved.
+                        textureName = strfilename;
+                        Texture2D texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, myStream);
+                        
+                        Emitter.emitter.Texture = texture;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads a .Particle file, copies every field into the live emitter, and moves the matching
+        /// sliders so the panel shows the loaded values.
+        /// </summary>
+        private void Load_Click(object sender, RoutedEventArgs e)
+        {
+            Stream myStream = null;
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+
+            openFileDialog1.InitialDirectory = "c:\\";
+            openFileDialog1.Filter = "Particle files (*.Particle)|*.Particle";
+            // Only one filter exists, so index 2 falls outside the list.
+            openFileDialog1.FilterIndex = 2;
+            openFileDialog1.RestoreDirectory = true;
+
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    if ((myStream = openFileDialog1.OpenFile()) != null)
+                    {
+
+                        string strfilename = openFileDialog1.FileName;
+                        ParticleEmitterTemplate cParticle = ParticleManager.LoadEmitterTemplate(myStream);
+
+                        ParticleEmitter emitter = Emitter.emitter;
+
+                        emitter.EmitterLife = cParticle.EmitterLife;
+                        // Setting a slider raises its ValueChanged handler, which writes the same
+                        // value to the emitter again. A slider may also clamp the value to its
+                        // range.
+                        EmitterLife.Value = cParticle.EmitterLife;
+
+                        emitter.SpawnDirectionVar = cParticle.SpawnDirectionVar;
+                        SpawnDirectionVar.Value = cParticle.SpawnDirectionVar;
+
+                        emitter.SpawnRate = cParticle.SpawnRate;
+                        SpawnRate.Value = cParticle.SpawnRate;
+
+                        emitter.SpawnRateVar = cParticle.SpawnRateVar;
+                        SpawnRateVar.Value = cParticle.SpawnRateVar;
+
+                        emitter.SpawnSpeed = cParticle.SpawnSpeed;
+                        SpawnSpeed.Value = cParticle.SpawnSpeed;
+
+                        emitter.SpawnSpeedVar = cParticle.SpawnSpeedVar;
+                        SpawnSpeedVar.Value = cParticle.SpawnSpeedVar;
+
+                        emitter.SpawnRotation = cParticle.SpawnRotation;
+                        SpawnRotation.Value = cParticle.SpawnRotation;
+
+                        emitter.SpawnRotationVar = cParticle.SpawnRotationVar;
+                        SpawnRotationVar.Value = cParticle.SpawnRotationVar;
+
+                        // Acceleration, the colours and the alphas have no slider set here, so the
+                        // SpawnAlpha and DeathAlpha sliders keep their old positions.
+                        emitter.Acceleration = cParticle.Acceleration;
+                        emitter.ColorMin = cParticle.ColorMin;
+                        emitter.ColorMax = cParticle.ColorMax;
+                        emitter.SpawnAlpha = cParticle.SpawnAlpha;
+                        emitter.DeathAlpha = cParticle.DeathAlpha;
+
+                        emitter.Lifetime = cParticle.Lifetime;
+                        LifeTime.Value = cParticle.Lifetime;
+
+                        emitter.LifetimeVar = cParticle.LifetimeVar;
+                        LifeTimeVar.Value = cParticle.LifetimeVar;
+
+                        emitter.Scale = cParticle.Scale;
+                        Scale.Value = cParticle.Scale;
+
+                        emitter.ScaleVar = cParticle.ScaleVar;
+                        ScaleVar.Value = cParticle.ScaleVar;
+
+                        emitter.DeltaScale = cParticle.DeltaScale;
+                        DeltaScale.Value = cParticle.DeltaScale;
+
+                        // This reads a string from wherever LoadEmitterTemplate left the stream.
+                        // Save writes the full texture path as the last string, after the short
+                        // name.
+                        BinaryReader br = new BinaryReader(myStream);
+                        string old = br.ReadString();
+
+                        try
+                        {
+                            // The short texture name is tried first as a content key. If that
+                            // throws, the saved file path is opened from disk.
+                            emitter.Texture = ContentManager.Instance.GetObject<Texture2D>(cParticle.TextureName);
+                        }
+                        catch (Exception)
+                        {
+                            try
+                            {
+                                FileStream fs = new FileStream(old, FileMode.Open);
+                                emitter.Texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, fs);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }
+                        
+                        
+                        myStream.Close();
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the emitter fields in a fixed order, then the short texture name and the full
+        /// path. Load depends on this order, so the two must change together.
+        /// </summary>
+        private void Save_Click(object sender, RoutedEventArgs e)
+        {
+            Stream myStream = null;
+            SaveFileDialog openFileDialog1 = new SaveFileDialog();
+
+            openFileDialog1.InitialDirectory = "c:\\";
+            openFileDialog1.Filter = "Particle files (*.Particle)|*.Particle";
+            openFileDialog1.FilterIndex = 2;
+            openFileDialog1.RestoreDirectory = true;
+
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    if ((myStream = openFileDialog1.OpenFile()) != null)
+                    {
+
+                        ParticleEmitter emitter = Emitter.emitter;
+                        BinaryWriter writer = new BinaryWriter(myStream);
+
+                        writer.Write(emitter.EmitterLife);
+
+                        writer.Write(emitter.SpawnDirectionVar);
+
+                        writer.Write(emitter.SpawnRate);
+                        writer.Write(emitter.SpawnRateVar);
+                        writer.Write(emitter.SpawnSpeed);
+                        writer.Write(emitter.SpawnSpeedVar);
+                        writer.Write(emitter.SpawnRotation);
+                        writer.Write(emitter.SpawnRotationVar);
+
+                        writer.Write(emitter.Acceleration);
+                        writer.Write(emitter.ColorMin);
+                        writer.Write(emitter.ColorMax);
+                        writer.Write(emitter.SpawnAlpha);
+                        writer.Write(emitter.DeathAlpha);
+
+                        writer.Write(emitter.Lifetime);
+                        writer.Write(emitter.LifetimeVar);
+                        writer.Write(emitter.Scale);
+                        writer.Write(emitter.ScaleVar);
+                        writer.Write(emitter.DeltaScale);
+
+
+                        var write = textureName;
+                        // Only a path is cut down. For example, "C:\\fx\\spark.png" gives
+                        // "\\spark": the cut starts at the last backslash and stops before the
+                        // extension. A plain key such as "heliumLogo" is written as it is.
+                        if(textureName.Contains('\\'))
+                        {
+                            int pre = textureName.LastIndexOf('\\');
+                            // The code assumes a dot follows the last backslash. Otherwise post is
+                            // below pre, and Substring throws.
+                            int post = textureName.LastIndexOf('.');
+                            write = textureName.Substring(pre, post-pre);
+                        }
+                        writer.Write(write);
+                        // The full path follows the short name so Load can fall back to reading
+                        // the file from disk.
+                        writer.Write(textureName);
+
+                        myStream.Flush();
+                        myStream.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unlike the other handlers, this one has no GameStateSystem check. InitializeComponent
+        /// can raise ValueChanged while Emitter.emitter is still null.
+        /// </summary>
+        private void EmitterLife_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Emitter.emitter.EmitterLife = (float)e.NewValue;
+        }
+
+        private void SpawnDirectionVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            // Skips updates until a game state exists. Before that point the static emitter may
+            // not have been created.
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnDirectionVar = (float)e.NewValue;
+        }
+
+        private void SpawnRate_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnRate = (float)e.NewValue;
+        }
+
+        private void SpawnRateVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnRateVar = (float)e.NewValue;
+        }
+
+        private void SpawnSpeed_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnSpeed = (float)e.NewValue;
+        }
+
+        private void SpawnSpeedVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnSpeedVar = (float)e.NewValue;
+        }
+
+        private void SpawnRotation_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnRotation = (float)e.NewValue;
+        }
+
+        private void SpawnRotationVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnRotationVar = (float)e.NewValue;
+        }
+
+        private void LifeTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.Lifetime = (float)e.NewValue;
+        }
+
+        private void LifeTimeVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.LifetimeVar = (float)e.NewValue;
+        }
+
+        private void Scale_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.Scale = (float)e.NewValue;
+        }
+
+        private void ScaleVar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.ScaleVar = (float)e.NewValue;
+        }
+
+        private void DeltaScale_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.DeltaScale = (float)e.NewValue;
+        }
+
+        private void SpawnAlpha_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.SpawnAlpha = (float)e.NewValue;
+        }
+
+        private void DeathAlpha_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
+            Emitter.emitter.DeathAlpha = (float)e.NewValue;
+        }
+        
+
+
+
+    }
+}
