@@ -94,55 +94,56 @@ namespace Photon
 
                         ParticleEmitter emitter = Emitter.emitter;
 
-                        emitter.EmitterLife = cParticle.EmitterLife;
-                        // Setting a slider raises its ValueChanged handler, which writes the same
-                        // value to the emitter again. A slider may also clamp the value to its
-                        // range.
+                        // Each slider is set before its emitter field: setting a slider raises its
+                        // ValueChanged handler, which writes the slider's value, clamped to its
+                        // range, to the emitter; the field set after it keeps the loaded value.
                         EmitterLife.Value = cParticle.EmitterLife;
+                        emitter.EmitterLife = cParticle.EmitterLife;
 
-                        emitter.SpawnDirectionVar = cParticle.SpawnDirectionVar;
                         SpawnDirectionVar.Value = cParticle.SpawnDirectionVar;
+                        emitter.SpawnDirectionVar = cParticle.SpawnDirectionVar;
 
-                        emitter.SpawnRate = cParticle.SpawnRate;
                         SpawnRate.Value = cParticle.SpawnRate;
+                        emitter.SpawnRate = cParticle.SpawnRate;
 
-                        emitter.SpawnRateVar = cParticle.SpawnRateVar;
                         SpawnRateVar.Value = cParticle.SpawnRateVar;
+                        emitter.SpawnRateVar = cParticle.SpawnRateVar;
 
-                        emitter.SpawnSpeed = cParticle.SpawnSpeed;
                         SpawnSpeed.Value = cParticle.SpawnSpeed;
+                        emitter.SpawnSpeed = cParticle.SpawnSpeed;
 
-                        emitter.SpawnSpeedVar = cParticle.SpawnSpeedVar;
                         SpawnSpeedVar.Value = cParticle.SpawnSpeedVar;
+                        emitter.SpawnSpeedVar = cParticle.SpawnSpeedVar;
 
-                        emitter.SpawnRotation = cParticle.SpawnRotation;
                         SpawnRotation.Value = cParticle.SpawnRotation;
+                        emitter.SpawnRotation = cParticle.SpawnRotation;
 
-                        emitter.SpawnRotationVar = cParticle.SpawnRotationVar;
                         SpawnRotationVar.Value = cParticle.SpawnRotationVar;
+                        emitter.SpawnRotationVar = cParticle.SpawnRotationVar;
 
-                        // Acceleration, the colours and the alphas have no slider set here, so the
-                        // SpawnAlpha and DeathAlpha sliders keep their old positions.
+                        // Acceleration and the colours have no slider.
                         emitter.Acceleration = cParticle.Acceleration;
                         emitter.ColorMin = cParticle.ColorMin;
                         emitter.ColorMax = cParticle.ColorMax;
+                        SpawnAlpha.Value = cParticle.SpawnAlpha;
                         emitter.SpawnAlpha = cParticle.SpawnAlpha;
+                        DeathAlpha.Value = cParticle.DeathAlpha;
                         emitter.DeathAlpha = cParticle.DeathAlpha;
 
-                        emitter.Lifetime = cParticle.Lifetime;
                         LifeTime.Value = cParticle.Lifetime;
+                        emitter.Lifetime = cParticle.Lifetime;
 
-                        emitter.LifetimeVar = cParticle.LifetimeVar;
                         LifeTimeVar.Value = cParticle.LifetimeVar;
+                        emitter.LifetimeVar = cParticle.LifetimeVar;
 
-                        emitter.Scale = cParticle.Scale;
                         Scale.Value = cParticle.Scale;
+                        emitter.Scale = cParticle.Scale;
 
-                        emitter.ScaleVar = cParticle.ScaleVar;
                         ScaleVar.Value = cParticle.ScaleVar;
+                        emitter.ScaleVar = cParticle.ScaleVar;
 
-                        emitter.DeltaScale = cParticle.DeltaScale;
                         DeltaScale.Value = cParticle.DeltaScale;
+                        emitter.DeltaScale = cParticle.DeltaScale;
 
                         // This reads a string from wherever LoadEmitterTemplate left the stream.
                         // Save writes the full texture path as the last string, after the short
@@ -230,7 +231,7 @@ namespace Photon
 
                         var write = textureName;
                         // Only a path is cut down. For example, "C:\\fx\\spark.png" gives
-                        // "\\spark": the cut starts at the last backslash and stops before the
+                        // "spark": the cut starts after the last backslash and stops before the
                         // extension. A plain key such as "heliumLogo" is written as it is.
                         if(textureName.Contains('\\'))
                         {
@@ -238,7 +239,7 @@ namespace Photon
                             // The code assumes a dot follows the last backslash. Otherwise post is
                             // below pre, and Substring throws.
                             int post = textureName.LastIndexOf('.');
-                            write = textureName.Substring(pre, post-pre);
+                            write = textureName.Substring(pre + 1, post - pre - 1);
                         }
                         writer.Write(write);
                         // The full path follows the short name so Load can fall back to reading
