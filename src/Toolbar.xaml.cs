@@ -258,11 +258,13 @@ namespace Photon
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one has no GameStateSystem check. InitializeComponent
-        /// can raise ValueChanged while Emitter.emitter is still null.
+        /// Like the other handlers, this one skips updates until a game state exists, while
+        /// Emitter.emitter may still be null.
         /// </summary>
         private void EmitterLife_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (GameStateSystem.Instance.Count == 0)
+                return;
             Emitter.emitter.EmitterLife = (float)e.NewValue;
         }
 
