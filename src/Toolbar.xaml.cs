@@ -21,7 +21,7 @@ namespace Photon
     {
         /// <summary>
         /// The file path of the chosen texture, or the content key of the default logo until one is
-        /// picked; Save writes it out.
+        /// picked or loaded; Save writes it out.
         /// </summary>
         string textureName = "heliumLogo";
         public Toolbar()
@@ -154,18 +154,22 @@ namespace Photon
                         try
                         {
                             // The short texture name is tried first as a content key. If that
-                            // throws, the saved file path is opened from disk.
+                            // throws, the saved file path is opened from disk. Whichever sets the
+                            // texture, the saved path becomes the one that Save writes.
                             emitter.Texture = ContentManager.Instance.GetObject<Texture2D>(cParticle.TextureName);
+                            textureName = old;
                         }
                         catch (Exception)
                         {
                             try
                             {
-                                FileStream fs = new FileStream(old, FileMode.Open);
-                                emitter.Texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, fs);
+                                using (FileStream fs = new FileStream(old, FileMode.Open))
+                                    emitter.Texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, fs);
+                                textureName = old;
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
                             }
                         }
                         
