@@ -52,17 +52,22 @@ namespace Photon
                     if ((myStream = openFileDialog1.OpenFile()) != null)
                     {
                         string strfilename = openFileDialog1.FileName;
-                        // The path is stored before the texture is decoded, so a failed decode
-                        // still leaves this path to be saved.
-                        textureName = strfilename;
                         Texture2D texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, myStream);
                         
                         Emitter.emitter.Texture = texture;
+                        // The path is stored only once the texture is set, so a failed decode
+                        // leaves the path of the texture in use to be saved.
+                        textureName = strfilename;
                     }
                 }
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+                finally
+                {
+                    if (myStream != null)
+                        myStream.Close();
                 }
             }
         }
@@ -174,13 +179,17 @@ namespace Photon
                         }
                         
                         
-                        myStream.Close();
                     }
 
                 }
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+                finally
+                {
+                    if (myStream != null)
+                        myStream.Close();
                 }
             }
         }
@@ -251,12 +260,16 @@ namespace Photon
                         writer.Write(textureName);
 
                         myStream.Flush();
-                        myStream.Close();
                     }
                 }
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
+                }
+                finally
+                {
+                    if (myStream != null)
+                        myStream.Close();
                 }
             }
         }
