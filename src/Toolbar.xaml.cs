@@ -201,18 +201,18 @@ namespace Photon
         private void Save_Click(object sender, RoutedEventArgs e)
         {
             Stream myStream = null;
-            SaveFileDialog openFileDialog1 = new SaveFileDialog();
+            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
-            openFileDialog1.InitialDirectory = "c:\\";
-            openFileDialog1.Filter = "Particle files (*.Particle)|*.Particle";
-            openFileDialog1.FilterIndex = 2;
-            openFileDialog1.RestoreDirectory = true;
+            saveFileDialog1.InitialDirectory = "c:\\";
+            saveFileDialog1.Filter = "Particle files (*.Particle)|*.Particle";
+            saveFileDialog1.FilterIndex = 2;
+            saveFileDialog1.RestoreDirectory = true;
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
-                    if ((myStream = openFileDialog1.OpenFile()) != null)
+                    if ((myStream = saveFileDialog1.OpenFile()) != null)
                     {
 
                         ParticleEmitter emitter = Emitter.emitter;
