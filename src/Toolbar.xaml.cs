@@ -94,7 +94,6 @@ namespace Photon
                     if ((myStream = openFileDialog1.OpenFile()) != null)
                     {
 
-                        string strfilename = openFileDialog1.FileName;
                         ParticleEmitterTemplate cParticle = ParticleManager.LoadEmitterTemplate(myStream);
 
                         ParticleEmitter emitter = Emitter.emitter;
