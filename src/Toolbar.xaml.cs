@@ -153,7 +153,7 @@ namespace Photon
                         // Save writes the full texture path as the last string, after the short
                         // name.
                         BinaryReader br = new BinaryReader(myStream);
-                        string old = br.ReadString();
+                        string texturePath = br.ReadString();
 
                         try
                         {
@@ -161,15 +161,15 @@ namespace Photon
                             // throws, the saved file path is opened from disk. Whichever sets the
                             // texture, the saved path becomes the one that Save writes.
                             emitter.Texture = ContentManager.Instance.GetObject<Texture2D>(cParticle.TextureName);
-                            textureName = old;
+                            textureName = texturePath;
                         }
                         catch (Exception)
                         {
                             try
                             {
-                                using (FileStream fs = new FileStream(old, FileMode.Open))
+                                using (FileStream fs = new FileStream(texturePath, FileMode.Open))
                                     emitter.Texture = Texture2D.FromStream(EngineGame.CurrentGame.GraphicsDevice, fs);
-                                textureName = old;
+                                textureName = texturePath;
                             }
                             catch (Exception ex)
                             {
