@@ -241,7 +241,7 @@ namespace Photon
                         writer.Write(emitter.DeltaScale);
 
 
-                        var write = textureName;
+                        var shortName = textureName;
                         // Only a path is cut down. For example, "C:\\fx\\spark.png" gives
                         // "spark": the cut starts after the last backslash and stops before the
                         // extension. A plain key such as "heliumLogo" is written as it is.
@@ -251,9 +251,9 @@ namespace Photon
                             // The code assumes a dot follows the last backslash. Otherwise post is
                             // below pre, and Substring throws.
                             int post = textureName.LastIndexOf('.');
-                            write = textureName.Substring(pre + 1, post - pre - 1);
+                            shortName = textureName.Substring(pre + 1, post - pre - 1);
                         }
-                        writer.Write(write);
+                        writer.Write(shortName);
                         // The full path follows the short name so Load can fall back to reading
                         // the file from disk.
                         writer.Write(textureName);
