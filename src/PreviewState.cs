@@ -27,8 +27,8 @@ namespace Photon
             CameraManager.Instance.Current.CenterOn(ref center);
 
             // Constructing this replaces the static Emitter.emitter that the Toolbar edits.
-            Emitter ppe = new Emitter();
-            objectList.Add(ppe);
+            Emitter emitter = new Emitter();
+            objectList.Add(emitter);
 
             base.Initialize();
         }
