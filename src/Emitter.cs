@@ -28,7 +28,7 @@ namespace Photon
             : base(true)
         {
              // These defaults appear before any file is loaded; the sliders are not updated to
-             // match them. The texture key must match the two-argument Load in Game1.
+             // match them. The texture key must match the one-argument Load in Game1.
              emitter = new ParticleEmitter(-1, Vector3.Zero, -90, 20, 2, 1, 40, 10,
                 0, 0.1f, Vector3.Zero, Color.Black, Color.White, 1, 0, 10,
                0.1f, 0.5f, 0.1f, 0.01f, ContentManager.Instance.GetObject<Texture2D>("Content\\heliumLogo"));
